@@ -1,0 +1,7 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.Blend.Clients;
+
+public interface IBlendClientGroupRepository : IRepository<BlendClientGroup, Guid>
+{
+}

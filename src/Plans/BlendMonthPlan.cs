@@ -1,0 +1,7 @@
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.Blend.Plans;
+
+public class BlendMonthPlan : AggregateRoot<Guid>
+{
+}

@@ -1,0 +1,7 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.Blend.Plans;
+
+public interface IBlendMonthPlanRepository : IRepository<BlendMonthPlan, Guid>
+{
+}

@@ -1,0 +1,7 @@
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.Blend.Records;
+
+public class BlendClose : AggregateRoot<Guid>
+{
+}

@@ -1,0 +1,8 @@
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.Blend.Records;
+
+public class BlendDetail : AggregateRoot<Guid>
+{
+    public Guid RecordId { get; set; }
+}

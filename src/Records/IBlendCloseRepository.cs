@@ -1,0 +1,7 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.Blend.Records;
+
+public interface IBlendCloseRepository : IRepository<BlendClose, Guid>
+{
+}
