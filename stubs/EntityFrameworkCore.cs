@@ -51,6 +51,7 @@ namespace Volo.Abp.EntityFrameworkCore
 
     public interface IDbContextProvider<TDbContext>
     {
+        // The repositories take their other services, such as the data filter, from here.
         IServiceProvider ServiceProvider { get; }
 
         Task<TDbContext> GetDbContextAsync();
