@@ -17,9 +17,10 @@ using (var scope = application.ServiceProvider.CreateScope())
     await database.EnsureDeletedAsync();
     await database.EnsureCreatedAsync();
     var group = await scope.ServiceProvider.GetRequiredService<IBlendClientGroupRepository>().InsertAsync(new BlendClientGroup());
+    var clients = scope.ServiceProvider.GetRequiredService<IBlendClientRepository>();
     foreach (var deviceNo in args)
     {
-        await scope.ServiceProvider.GetRequiredService<IBlendClientRepository>().InsertAsync(new BlendClient { DeviceNo = deviceNo, Group = group });
+        await clients.InsertAsync(new BlendClient { DeviceNo = deviceNo, Group = group });
     }
 }
 
