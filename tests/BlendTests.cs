@@ -86,7 +86,7 @@ public class BlendTests : IAsyncLifetime
 
         var builder = new ModelBuilder();
         builder.ConfigureBlend(o => { o.TablePrefix = "X"; o.Schema = "s"; });
-        Assert.Equal(["s.XBlendRecords", "s.XBlendDetails", "s.XBlendCloses", "s.XBlendClients", ".BlendMonthPlans", ".BlendClientGroups"], Tables(builder.Model, entities));
+        Assert.Equal(["s.XBlendRecords", "s.XBlendDetails", "s.XBlendCloses", "s.XBlendClients", "s.XBlendMonthPlans", "s.XBlendClientGroups"], Tables(builder.Model, entities));
 
         Assert.Throws<ArgumentNullException>(() => ((ModelBuilder)null).ConfigureBlend());
     }

@@ -61,13 +61,12 @@ public static class BlendDbContextModelCreatingExtensions
 
         builder.Entity<BlendMonthPlan>(b =>
         {
-            // These two tables take their prefix and schema straight from BlendDbProperties.
-            b.ToTable(BlendDbProperties.DbTablePrefix + "BlendMonthPlans", BlendDbProperties.DbSchema);
+            b.ToTable(options.TablePrefix + "BlendMonthPlans", options.Schema);
             b.ConfigureByConvention();
         });
         builder.Entity<BlendClientGroup>(b =>
         {
-            b.ToTable(BlendDbProperties.DbTablePrefix + "BlendClientGroups", BlendDbProperties.DbSchema);
+            b.ToTable(options.TablePrefix + "BlendClientGroups", options.Schema);
             b.ConfigureByConvention();
         });
     }
