@@ -81,7 +81,7 @@ public class BlendTests : IAsyncLifetime
 
         var model = await Use<BlendDbContext, IModel>(c => Task.FromResult(c.Model));
         Assert.Equal([".BlendRecords", ".BlendDetails", ".BlendCloses", ".BlendClients", ".BlendMonthPlans", ".BlendClientGroups"], Tables(model, entities));
-        Assert.Equal(["DeviceNo", "IsQualified", "ProdTimE"], model.FindEntityType(typeof(BlendRecord)).GetIndexes().Select(i => i.Properties.Single().Name).Order());
+        Assert.Equal(["DeviceNo", "IsQualified", "ProdTime"], model.FindEntityType(typeof(BlendRecord)).GetIndexes().Select(i => i.Properties.Single().Name).Order());
         Assert.Equal("RecordId", model.FindEntityType(typeof(BlendDetail)).GetIndexes().Single().Properties.Single().Name);
 
         var builder = new ModelBuilder();
@@ -100,8 +100,8 @@ public class BlendTests : IAsyncLifetime
             return await Use<IRepository<TEntity, Guid>, TEntity>(r => r.FindAsync(x => x.Id == entity.Id));
         }
 
-        var record = await RoundTrip(new BlendRecord { DeviceNo = "COM1", ProdTimE = new DateTime(2026, 12, 1), IsQualified = true });
-        Assert.Equal(("COM1", new DateTime(2026, 12, 1), true), (record.DeviceNo, record.ProdTimE, record.IsQualified));
+        var record = await RoundTrip(new BlendRecord { DeviceNo = "COM1", ProdTime = new DateTime(2026, 12, 1), IsQualified = true });
+        Assert.Equal(("COM1", new DateTime(2026, 12, 1), true), (record.DeviceNo, record.ProdTime, record.IsQualified));
         Assert.Equal(record.Id, (await RoundTrip(new BlendDetail { RecordId = record.Id })).RecordId);
         Assert.NotNull(await RoundTrip(new BlendClose()));
         Assert.NotNull(await RoundTrip(new BlendMonthPlan()));

@@ -37,7 +37,7 @@ public static class BlendDbContextModelCreatingExtensions
             // These three indexes back lookups by device, by production time and by quality
             // status.
             b.HasIndex(x => x.DeviceNo);
-            b.HasIndex(x => x.ProdTimE);
+            b.HasIndex(x => x.ProdTime);
             b.HasIndex(x => x.IsQualified);
         });
         builder.Entity<BlendDetail>(b =>

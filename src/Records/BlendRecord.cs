@@ -9,7 +9,7 @@ public class BlendRecord : AggregateRoot<Guid>, IMultiTenant
 
     public string DeviceNo { get; set; }
 
-    public DateTime ProdTimE { get; set; }
+    public DateTime ProdTime { get; set; }
 
     public bool IsQualified { get; set; }
 }
