@@ -53,7 +53,7 @@ public static class BlendDbContextModelCreatingExtensions
             b.ConfigureByConvention();
         });
 
-        builder.Entity<Clients.BlendClient>(b =>
+        builder.Entity<BlendClient>(b =>
         {
             b.ToTable(options.TablePrefix + "BlendClients", options.Schema);
             b.ConfigureByConvention();

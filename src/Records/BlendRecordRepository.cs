@@ -20,7 +20,7 @@ public class BlendRecordRepository : EfCoreRepository<IBlendDbContext, BlendReco
     /// <summary>
     /// Counts as a 64-bit value, so totals past int.MaxValue do not overflow.
     /// </summary>
-    public async Task<long> GetCountAsync(Expression<Func<Records.BlendRecord, bool>> predicate)
+    public async Task<long> GetCountAsync(Expression<Func<BlendRecord, bool>> predicate)
     {
         // The queryable carries the active data filters, such as tenant and soft delete.
         var q = await GetQueryableAsync();
